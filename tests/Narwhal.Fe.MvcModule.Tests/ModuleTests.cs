@@ -78,4 +78,21 @@ public class ModuleTests : IClassFixture<WebApplicationFactory<Program>>
         Assert.Contains("<a href=\"/users\" target=\"tab-content\">Users</a>", page);
         Assert.Contains("<iframe name=\"tab-content\">", page);
     }
+
+    [Fact]
+    public async Task ApplicationSelector_ListsUsersApplicationsAndMarksCurrent()
+    {
+        var page = await Page("/", "alice", "X-ApplicationId=aaaaaaaa-0000-0000-0000-000000000002");
+        Assert.Contains("Customers", page);
+        Assert.DoesNotContain("Finance", page);
+        Assert.Contains("<strong>People</strong>", page);
+        var current = Assert.Single(page.Split("<li class=\"current\">").Skip(1));
+        Assert.Contains("applicationId=aaaaaaaa-0000-0000-0000-000000000002\"", current.Split("</li>")[0]);
+
+        page = await Page("/", "alice", "X-ApplicationId=not-a-guid");
+        Assert.Contains("People", page);
+        Assert.DoesNotContain("class=\"current\"", page);
+
+        Assert.DoesNotContain("/api/application?applicationId=", await Page("/"));
+    }
 }

@@ -49,7 +49,7 @@ public class ApplicationSelectorViewComponent : BaseViewComponent
         }
 
         var applications = await _userAppService.GetApplicationByUserAsync(currentUser.ApplicationId, currentUser);
-        // The Select is lazy, so mapping happens when the view enumerates the list.
-        return applications.Select(x => new ApplicationViewModel(x.Id, x.Code, x.Name, x.Description, x.ImageUrl));
+        // Materialized once, so the IsCurrent flag set by the model stays on the items the view walks.
+        return applications.Select(x => new ApplicationViewModel(x.Id, x.Code, x.Name, x.Description, x.ImageUrl)).ToList();
     }
 }
