@@ -13,7 +13,7 @@ public class ModuleTests : IClassFixture<WebApplicationFactory<Program>>
 
     public ModuleTests(WebApplicationFactory<Program> factory)
     {
-        _client = factory.CreateClient(new WebApplicationFactoryClientOptions { AllowAutoRedirect = false });
+        _client = factory.CreateClient(new WebApplicationFactoryClientOptions { AllowAutoRedirect = false, HandleCookies = false });
     }
 
     private Task<HttpResponseMessage> Send(string url, string user = null, string cookie = null, string referer = null)
@@ -94,5 +94,22 @@ public class ModuleTests : IClassFixture<WebApplicationFactory<Program>>
         Assert.DoesNotContain("class=\"current\"", page);
 
         Assert.DoesNotContain("/api/application?applicationId=", await Page("/"));
+    }
+
+    [Fact]
+    public async Task LanguageSelector_MarksChosenCultureNamesLanguagesAndPicksViewByTag()
+    {
+        var switched = await Send("/api/language?culture=fi");
+        var cultureCookie = switched.Headers.GetValues("Set-Cookie").First(x => x.StartsWith(".AspNetCore.Culture=")).Split(';')[0];
+        var page = await Page("/", cookie: cultureCookie);
+        Assert.Contains("<li class=\"active\"><a href=\"/api/language?culture=fi\">fi</a></li>", page);
+        foreach (var code in new[] { "en", "sv", "de", "vi" })
+        {
+            Assert.Contains($"<li><a href=\"/api/language?culture={code}\">{code}</a></li>", page);
+        }
+
+        Assert.Contains("title=\"vi\">vn</a>", await Page("/?tag=Flags"));
+        Assert.Contains("<option value=\"en\" selected=\"selected\">en</option>", await Page("/?tag=Dropdownlist"));
+        Assert.Contains("<summary>fi</summary>", await Page("/?tag=HeaderDropdownlist", cookie: cultureCookie));
     }
 }

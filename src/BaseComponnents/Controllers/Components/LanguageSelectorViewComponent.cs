@@ -57,8 +57,9 @@ public class LanguageSelectorViewComponent : ViewComponent
     {
         // Tries the prefixed key first, then the bare code, then the code itself, e.g. "fi" shows
         // as "fi" when neither key exists.
-        var languageName = _localizer[$"languageselector.language.{code}"]?.Value;
-        languageName ??= _localizer[code]?.Value ?? code;
+        // A string the localizer does not find counts as missing.
+        var languageName = _localizer[$"languageselector.language.{code}"] is { ResourceNotFound: false } prefixed ? prefixed.Value : null;
+        languageName ??= _localizer[code] is { ResourceNotFound: false } bare ? bare.Value : code;
         return languageName;
     }
 }
