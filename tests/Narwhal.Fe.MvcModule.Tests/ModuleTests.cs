@@ -35,11 +35,11 @@ public class ModuleTests : IClassFixture<WebApplicationFactory<Program>>
         Assert.Equal(HttpStatusCode.Redirect, response.StatusCode);
         Assert.Equal("/next", response.Headers.Location!.OriginalString);
         var cookie = Assert.Single(response.Headers.GetValues("Set-Cookie"));
-        Assert.StartsWith($"X-ApplicationId={Crm}; expires={DateTime.UtcNow.AddYears(1):ddd, dd MMM yyyy}", cookie);
+        Assert.StartsWith($"X-ApplicationId={Crm}; expires={DateTime.UtcNow.AddYears(1).ToString("R")[..16]}", cookie);
 
-        response = await Send($"/api/application?applicationId={Crm}&returnUrl=/", referer: "http://localhost/reports/list?page=2");
+        response = await Send($"/api/application?applicationId={Crm}", referer: "http://localhost/reports/list?page=2");
         Assert.Equal("/reports/list", response.Headers.Location!.OriginalString);
-        response = await Send($"/api/application?applicationId={Crm}");
+        response = await Send($"/api/application?applicationId={Crm}&returnUrl=/");
         Assert.Equal("/", response.Headers.Location!.OriginalString);
         response = await Send($"/api/application?applicationId={Crm}&returnUrl=http://example.com/");
         Assert.Equal(HttpStatusCode.InternalServerError, response.StatusCode);
