@@ -43,9 +43,8 @@ public class HeaderSignInHandler : AuthenticationHandler<AuthenticationSchemeOpt
 
     protected override Task<AuthenticateResult> HandleAuthenticateAsync()
     {
-        var userName = Request.Headers["X-User"].ToString();
-        var user = _data.Users.FirstOrDefault(x => x.UserName == userName);
-        if (string.IsNullOrEmpty(userName) || user == null)
+        var user = _data.Users.FirstOrDefault(x => x.UserName == Request.Headers["X-User"].ToString());
+        if (user == null)
         {
             return Task.FromResult(AuthenticateResult.NoResult());
         }
