@@ -23,9 +23,9 @@ public class ApplicationController : Controller
 
         // An empty value or a bare "/" is treated as missing, so the switch returns to the page
         // the request came from; only its path is kept, dropping host and query string.
-        if (returnUrl == null || string.IsNullOrEmpty( returnUrl) || returnUrl == "/")
+        if (string.IsNullOrEmpty(returnUrl) || returnUrl == "/")
         {
-            var referer = _httpContextAccessor.HttpContext?.Request.GetTypedHeaders().Referer?.AbsolutePath.ToString();
+            var referer = _httpContextAccessor.HttpContext?.Request.GetTypedHeaders().Referer?.AbsolutePath;
             returnUrl = !string.IsNullOrEmpty(referer) ? referer : "/";
         }
 

@@ -1,7 +1,6 @@
 using Microsoft.AspNetCore.Http;
 using Microsoft.AspNetCore.Localization;
 using Microsoft.AspNetCore.Mvc;
-using Narwhal.Fe.MvcModule.Base.Controllers.Base;
 
 namespace Narwhal.Fe.MvcModule.BaseComponnents.Controllers;
 
@@ -26,7 +25,7 @@ public class LanguageController : Controller
 
         // Unlike the application switch, the referer is not consulted here; a missing return URL
         // always goes to the root.
-        if (returnUrl == null || string.IsNullOrEmpty(returnUrl))
+        if (string.IsNullOrEmpty(returnUrl))
         {
             returnUrl = "/";
         }
