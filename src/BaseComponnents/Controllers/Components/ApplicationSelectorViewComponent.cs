@@ -28,9 +28,9 @@ public class ApplicationSelectorViewComponent : BaseViewComponent
     {
         // A missing or malformed cookie yields null instead of an error, so no application is
         // marked current.
-        Guid? currentApplication = Guid.TryParse(_cookieHelper.GetCookie(ApplicationUiConstants.ApplicationIdCookieKey, false), out var applicationId) ? applicationId : null;
+        Guid? currentApplicationId = Guid.TryParse(_cookieHelper.GetCookie(ApplicationUiConstants.ApplicationIdCookieKey, false), out var applicationId) ? applicationId : null;
         var availableApplications = await GetAvailableApplicationViewModels();
-        var model = new ApplicationSelectorViewModel(currentApplication, availableApplications);
+        var model = new ApplicationSelectorViewModel(currentApplicationId, availableApplications);
         // An explicit path is used so the view resolves the same way from any module that hosts
         // this component.
         string viewName = "~/Views/Shared/Components/ApplicationSelector/Default.cshtml";

@@ -2,7 +2,6 @@ using Narwhal.Fe.MvcModule.BaseComponnents.Controllers.Components.Models;
 using Microsoft.Extensions.Localization;
 using Microsoft.AspNetCore.Mvc;
 using Narwhal.Fe.InfrastructureMvc.Business.LanguageSupport;
-using System.Threading;
 
 namespace Narwhal.Fe.MvcModule.BaseComponnents.Controllers.Components;
 
@@ -41,9 +40,7 @@ public class LanguageSelectorViewComponent : ViewComponent
 
     private IEnumerable<LanguageViewModel> BuildSupportedLanguages(string activeLanguage)
     {
-        var supportedLanguages = _languageSettings.SupportedLanguages;
-
-        foreach (var languageCode in supportedLanguages)
+        foreach (var languageCode in _languageSettings.SupportedLanguages)
         {
             var languageName = GetLanguageName(languageCode);
             

@@ -2,6 +2,7 @@ using Microsoft.AspNetCore.Mvc;
 using Narwhal.Fe.MvcModule.Base.Controllers.Base;
 using Narwhal.Fe.MvcModule.BaseComponnents.Controllers.Components.Models;
 using Narwhal.Fe.InfrastructureMvc.Business.Infrastructure;
+using SERP.Framework.Business;
 using SERP.Identity.Business.Authentication;
 using System.Security.Claims;
 
@@ -36,7 +37,7 @@ public class NavigationViewComponent : ViewComponent
     /// Returns null for an unauthenticated identity or a non-claims principal; a null Identity
     /// falls through to the claims check.
     /// </summary>
-    private SERP.Framework.Business.RequestUser GetCurrentUser()
+    private RequestUser GetCurrentUser()
     {
         if (User.Identity != null && !User.Identity.IsAuthenticated)
         {
@@ -48,8 +49,6 @@ public class NavigationViewComponent : ViewComponent
             return null;
         }
 
-        var claims = claimsPrincipal.Claims;
-        var requestUser = _userClaimsProvider.GetRequestUserInfo(claims);
-        return requestUser;
+        return _userClaimsProvider.GetRequestUserInfo(claimsPrincipal.Claims);
     }
 }
