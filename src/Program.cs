@@ -1,3 +1,4 @@
+using Microsoft.AspNetCore.Authentication;
 using Narwhal.Fe.InfrastructureMvc.Business.Infrastructure;
 using Narwhal.Fe.InfrastructureMvc.Business.LanguageSupport;
 using Narwhal.Ui.Core.Helpers;
@@ -19,7 +20,7 @@ builder.Services.AddSingleton(SerpData.Load(Path.Combine(AppContext.BaseDirector
 builder.Services.AddSingleton<IUserClaimsProvider, UserClaimsProvider>();
 builder.Services.AddSingleton<IUserAppService, UserAppService>();
 builder.Services.AddAuthentication(HeaderSignInHandler.SchemeName)
-    .AddScheme<Microsoft.AspNetCore.Authentication.AuthenticationSchemeOptions, HeaderSignInHandler>(HeaderSignInHandler.SchemeName, null);
+    .AddScheme<AuthenticationSchemeOptions, HeaderSignInHandler>(HeaderSignInHandler.SchemeName, null);
 
 var app = builder.Build();
 
