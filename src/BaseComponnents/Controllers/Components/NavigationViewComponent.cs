@@ -1,5 +1,4 @@
 using Microsoft.AspNetCore.Mvc;
-using Narwhal.Fe.MvcModule.Base.Controllers.Base;
 using Narwhal.Fe.MvcModule.BaseComponnents.Controllers.Components.Models;
 using Narwhal.Fe.InfrastructureMvc.Business.Infrastructure;
 using SERP.Framework.Business;
